@@ -1,0 +1,7 @@
+namespace OpacityWindowWpf
+{
+    public interface ISwitchable
+    {
+        void ForwardedObjectState(object state);
+    }
+}
