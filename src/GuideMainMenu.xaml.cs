@@ -48,11 +48,6 @@ namespace OpacityWindowWpf
 
             Switcher.PageSwitcher = this;
             
-            GuideMain2Nd = new GuideMain2Nd();
-            GuideMain2Nd.NextClicked += this.StepClickedPanel;
-            GuideMain2Nd.BackClicked += this.StepClickedPanel;
-            GuideMain2Nd.HideClicked += HideClickedPanel;
-
             GuideMain = new GuideMain();
             GuideMain.NextClicked += this.StepClickedPanel;
             GuideMain.BackClicked += this.StepClickedPanel;
@@ -62,11 +57,6 @@ namespace OpacityWindowWpf
             GuideMain2Nd.NextClicked += this.StepClickedPanel;
             GuideMain2Nd.BackClicked += this.StepClickedPanel;
             GuideMain2Nd.HideClicked += HideClickedPanel;
-
-            GuideMain3Rd = new GuideMain3Rd();
-            GuideMain3Rd.NextClicked += this.StepClickedPanel;
-            GuideMain3Rd.BackClicked += this.StepClickedPanel;
-            GuideMain3Rd.HideClicked += HideClickedPanel;
 
             GuideMain3Rd = new GuideMain3Rd();
             GuideMain3Rd.NextClicked += this.StepClickedPanel;
