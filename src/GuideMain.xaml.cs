@@ -48,8 +48,7 @@ namespace OpacityWindowWpf
             TextBlockNext.Text = Strings.ScreenTracking_ScreenTracking_Next;
             TextBlockText.Foreground = TextBlockNext.Foreground = new SolidColorBrush(Skin.TextColor);
 
-            var dVisual = CreateDrawingVisualRectangle();
-            PanelMain.Children.Add(new VisualHost { Visual = dVisual });
+            PanelMain.Children.Add(new VisualHost { Visual = CreateDrawingVisualRectangle() });
 
             PanelGridPath = new Path();
             PanelGridPath.Name = "GridLogins1";
@@ -63,8 +62,7 @@ namespace OpacityWindowWpf
 
             RectangleGeometry big = new RectangleGeometry(new Rect(0, 0, Width, Height));
             RectangleGeometry small = new RectangleGeometry(new Rect(PunchHoleLocationX, PunchHoleLocationY, PunchHoleWidth, PunchHoleHeight));
-            var combinedGeometries = Geometry.Combine(big, small, GeometryCombineMode.Exclude, null);
-            PanelGridPath.Data = combinedGeometries;
+            PanelGridPath.Data = Geometry.Combine(big, small, GeometryCombineMode.Exclude, null);
 
             PanelMain.Children.Add(PanelGridPath);
 

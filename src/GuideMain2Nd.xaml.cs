@@ -49,8 +49,7 @@ namespace OpacityWindowWpf
             TextBlockBack.Text = Strings.TxtGoBack;
             TextBlockText.Foreground = TextBlockNext.Foreground = TextBlockBack.Foreground = new SolidColorBrush(Skin.TextColor);
 
-            var dVisual = CreateDrawingVisualRectangle();
-            PanelMain2Nd.Children.Add(new VisualHost { Visual = dVisual });
+            PanelMain2Nd.Children.Add(new VisualHost { Visual = CreateDrawingVisualRectangle() });
 
             PanelGridPath = new Path();
             PanelGridPath.Name = "GridLogins2";
@@ -66,8 +65,7 @@ namespace OpacityWindowWpf
             // its coordinates. Exclude leaves the hole undimmed.
             RectangleGeometry big = new RectangleGeometry(new Rect(0, 0, Width, Height));
             RectangleGeometry small = new RectangleGeometry(new Rect(PunchHoleLocationX, PunchHoleLocationY, PunchHoleWidth, PunchHoleHeight));
-            var combinedGeometries = Geometry.Combine(big, small, GeometryCombineMode.Exclude, null);
-            PanelGridPath.Data = combinedGeometries;
+            PanelGridPath.Data = Geometry.Combine(big, small, GeometryCombineMode.Exclude, null);
 
             PanelMain2Nd.Children.Add(PanelGridPath);
 

@@ -55,8 +55,7 @@ namespace OpacityWindowWpf
             TextBlockSupport.Foreground = new SolidColorBrush(Skin.TextColorStress);
             TextBlockText.Foreground = TextBlockNext.Foreground = TextBlockBack.Foreground = new SolidColorBrush(Skin.TextColor);
 
-            var dVisual = CreateDrawingVisualRectangle();
-            PanelMain3Rd.Children.Add(new VisualHost { Visual = dVisual });
+            PanelMain3Rd.Children.Add(new VisualHost { Visual = CreateDrawingVisualRectangle() });
 
             PanelGridPath = new Path();
             PanelGridPath.Name = "GridLogins3";
@@ -70,8 +69,7 @@ namespace OpacityWindowWpf
 
             RectangleGeometry big = new RectangleGeometry(new Rect(0, 0, Width, Height));
             RectangleGeometry small = new RectangleGeometry(new Rect(PunchHoleLocationX, PunchHoleLocationY, PunchHoleWidth, PunchHoleHeight));
-            var combinedGeometries = Geometry.Combine(big, small, GeometryCombineMode.Exclude, null);
-            PanelGridPath.Data = combinedGeometries;
+            PanelGridPath.Data = Geometry.Combine(big, small, GeometryCombineMode.Exclude, null);
 
             PanelMain3Rd.Children.Add(PanelGridPath);
 

@@ -56,9 +56,8 @@ namespace OpacityWindowWpf
 
             TextBlockNext.Text = Strings.ScreenTracking_ScreenTracking_Next;
             TextBlockText.Foreground = TextBlockNext.Foreground = new SolidColorBrush(Skin.TextColor);
-            var dVisual = CreateDrawingVisualRoundedRectangle();
 
-            PanelSettings.Children.Add(new VisualHost { Visual = dVisual });
+            PanelSettings.Children.Add(new VisualHost { Visual = CreateDrawingVisualRoundedRectangle() });
 
             PanelGridPath = new Path();
             PanelGridPath.Name = "GridSettings1";
@@ -80,8 +79,7 @@ namespace OpacityWindowWpf
             // Exclude cuts the hole out of the full area, so everything is dimmed except the hole.
             // For example, an 800x600 page with a hole at 100,50 sized 200x40 stays clear only for
             // x 100–300 and y 50–90.
-            var combinedGeometries = Geometry.Combine(big, small, GeometryCombineMode.Exclude, null);
-            PanelGridPath.Data = combinedGeometries;
+            PanelGridPath.Data = Geometry.Combine(big, small, GeometryCombineMode.Exclude, null);
 
             PanelSettings.Children.Add(PanelGridPath);
 
