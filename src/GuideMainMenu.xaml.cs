@@ -2,7 +2,6 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Application = System.Windows.Application;
 using UserControl = System.Windows.Controls.UserControl;
 
 namespace OpacityWindowWpf
