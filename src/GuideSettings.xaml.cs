@@ -125,7 +125,7 @@ namespace OpacityWindowWpf
             DrawingVisual drawingVisual = new DrawingVisual();
             DrawingContext drawingContext = drawingVisual.RenderOpen();
 
-            Pen pen = new Pen(new SolidColorBrush(Color.FromRgb(255, 255, 255)), 1.5);
+            Pen pen = new Pen(new SolidColorBrush(Colors.White), 1.5);
             pen.DashStyle = DashStyles.Dash;
             Rect rect = new Rect(new Point(PunchHoleLocationX, PunchHoleLocationY), new System.Windows.Size(PunchHoleWidth, PunchHoleHeight));
             drawingContext.DrawRectangle(Brushes.Transparent, pen, rect);
@@ -139,7 +139,7 @@ namespace OpacityWindowWpf
             DrawingVisual drawingVisual = new DrawingVisual();
             DrawingContext drawingContext = drawingVisual.RenderOpen();
 
-            Pen pen = new Pen(new SolidColorBrush(Color.FromRgb(255, 255, 255)), 1.5);
+            Pen pen = new Pen(new SolidColorBrush(Colors.White), 1.5);
             pen.DashStyle = DashStyles.Dash;
             Rect rect = new Rect(new Point(PunchHoleLocationX, PunchHoleLocationY), new System.Windows.Size(PunchHoleWidth, PunchHoleHeight));
             // The 1.5 pen is centred on the hole's edge. The rounded corners use a radius of 10,

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using Brushes = System.Windows.Media.Brushes;
-using Color = System.Windows.Media.Color;
 using Image = System.Windows.Controls.Image;
 using Point = System.Windows.Point;
 using OpacityWindowWpf.Translation;
@@ -101,7 +100,7 @@ namespace OpacityWindowWpf
             DrawingVisual drawingVisual = new DrawingVisual();
             DrawingContext drawingContext = drawingVisual.RenderOpen();
 
-            Pen pen = new Pen(new SolidColorBrush(Color.FromRgb(255, 255, 255)), 1.5);
+            Pen pen = new Pen(new SolidColorBrush(Colors.White), 1.5);
             pen.DashStyle = DashStyles.Dash;
             Rect rect = new Rect(new Point(PunchHoleLocationX, PunchHoleLocationY), new System.Windows.Size(PunchHoleWidth, PunchHoleHeight));
             drawingContext.DrawRectangle(Brushes.Transparent, pen, rect);
